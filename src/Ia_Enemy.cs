@@ -1,0 +1,47 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Enemy that chases target via NavMesh and animates its tracks.
+/// </summary>
+public class Ia_Enemy : MonoBehaviour
+{
+    NavMeshAgent argent;
+    public Transform target;
+    public Renderer esteira;
+
+    GameObject[] rodas;
+    void Awake()
+    {
+
+        // Collects every object tagged Roda_Enemy in the scene, so all enemies spin all enemy
+        // wheels.
+        rodas = GameObject.FindGameObjectsWithTag("Roda_Enemy");
+
+    }
+    void Start()
+    {
+        argent = GetComponent<NavMeshAgent>();
+    }
+
+    void Update()
+    {
+        argent.destination = target.position;
+        // Uses the fixed step, so speed is constant per frame: 570 × 0.02 = 11.4 with the default
+        // step.
+        argent.speed = 570 * Time.fixedDeltaTime;
+        Girar_roda();
+    }
+
+    void Girar_roda()
+    {
+        esteira.material.mainTextureOffset += new Vector2(0, 0.1f) * Time.fixedDeltaTime;
+        foreach (GameObject x in rodas)
+        {
+            
+            x.transform.eulerAngles += new Vector3(0, 0, -3);
+
+        }
+    }
+
+}
