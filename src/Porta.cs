@@ -31,6 +31,7 @@ public class Porta : MonoBehaviour
 
     void FixedUpdate()
     {
+        alpha();
         // Sum of receptor flags; each cont is 0 or 1, so the door opens only when the sum equals
         // the receptor count, e.g. 3 of 3.
         int i = 0;
@@ -43,7 +44,12 @@ public class Porta : MonoBehaviour
             }
         }
         // With no receptors the sum 0 equals length 0, so the door counts as open.
+        bool estava_aberta = controle_porta;
         controle_porta = i == recptor.Length;
+        if (controle_porta != estava_aberta)
+        {
+            StartCoroutine(som_porta("Porta"));
+        }
 
         semafaro.GetComponent<MeshRenderer>().material = (controle_porta)?semafaro_aberto:semafaro_fechado;
 
