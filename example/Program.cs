@@ -92,6 +92,11 @@ public static class Scenes
     {
         Solid(Go("ground", null, 0, -0.5f, -20, layer: GroundLayer), 20, 1, 100);
 
+        // Made before the player, so Hud sees Dash before Move starts the dash.
+        var hud = Go("power", tag: "Power");
+        hud.AddComponent<Image>();
+        hud.AddComponent<Hud>();
+
         var player = Go("player", null, 0, 0.5f, 0, "Player");
         Solid(player, 1.5f, 1, 1.5f);
         player.AddComponent<Rigidbody>().drag = 5;
@@ -154,10 +159,6 @@ public static class Scenes
         trail.check_E = trail.decal_e.transform;
         trail.decal_d.AddComponent<MeshRenderer>();
         trail.decal_e.AddComponent<MeshRenderer>();
-
-        var hud = Go("power", tag: "Power");
-        hud.AddComponent<Image>();
-        hud.AddComponent<Hud>();
 
         var pause = Go("pause").AddComponent<Menu_Pause>();
         pause.menu_pause = Go("panel");

@@ -31,8 +31,7 @@ public class Menu : MonoBehaviour
         }
 
 
-        // GetButton fires every frame the key is held, not only on press.
-        if (Input.GetButton("Submit"))
+        if (Input.GetButtonDown("Submit"))
         {
             switch (indice)
             {

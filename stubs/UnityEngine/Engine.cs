@@ -43,6 +43,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
+            time += Time.deltaTime;
             foreach (var b in Live<MonoBehaviour>().Where(b => !b.awoke)) { b.awoke = true; Call(b, "Awake"); }
             foreach (var b in Live<MonoBehaviour>().Where(b => !b.started && b.enabled)) { b.started = true; Call(b, "Start"); }
             if (Time.timeScale > 0)
@@ -52,7 +53,6 @@ namespace UnityEngine
             }
             foreach (var b in Live<MonoBehaviour>().Where(b => b.enabled)) Call(b, "Update");
 
-            time += Time.deltaTime;
             foreach (var r in routines.ToList())
                 if (r.owner.destroyed) routines.Remove(r);
                 else if (frame > r.frame && time >= r.at - 1e-6) Resume(r);
