@@ -36,6 +36,24 @@ public class LevelTests
     }
 
     [Fact]
+    public void DoorClosesWhenThePadIsLeftOrThePlayerIsFar()
+    {
+        BoxOntoPad();
+        var porta = Scenes.Find<Porta>();
+        Scenes.Run(1, "Pegar");
+        Scenes.Run(40);
+        Assert.Equal(0, porta.recptor[0].GetComponent<Receptor>().cont);
+        Assert.Same(porta.semafaro_fechado, porta.semafaro.GetComponent<MeshRenderer>().material);
+        Assert.True(porta.porta_1.transform.position.y > 2.5f);
+
+        Scenes.Run(1, "Pegar");
+        Scenes.Run(40);
+        Assert.True(porta.porta_1.transform.position.y < 0);
+        Scenes.Run(60, "Vertical=-1");
+        Assert.True(porta.porta_1.transform.position.y > 2.5f);
+    }
+
+    [Fact]
     public void WalkingPushesThePlayerInTheCamerasFrameTurnsAndSquashesIt()
     {
         Scenes.Start(1);
