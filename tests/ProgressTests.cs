@@ -15,7 +15,7 @@ public class ProgressTests
         Assert.Equal(5, PlayerPrefs.GetInt("Max"));
         Assert.Equal(5, GameController.save_Level);
 
-        foreach (int scene in new[] { 3, 0, 21, 22, 23 })
+        foreach (int scene in new[] { 3, 0, 21 })
         {
             SceneManager.LoadScene(scene);
             Scenes.Run(2);

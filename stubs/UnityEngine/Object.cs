@@ -112,7 +112,7 @@ namespace UnityEngine
     {
         public Vector3 localPosition;
         internal Quaternion localRotation = Quaternion.identity;
-        public Vector3 localScale = new Vector3(1, 1, 1);
+        public Vector3 localScale = Vector3.one;
         internal Transform parent;
         internal readonly List<Transform> children = new List<Transform>();
 
@@ -136,7 +136,6 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles
         {
-            get => localRotation.eulerAngles;
             set => localRotation = Quaternion.Euler(value.x, value.y, value.z);
         }
 
