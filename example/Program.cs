@@ -92,15 +92,13 @@ public static class Scenes
     {
         Solid(Go("ground", null, 0, -0.5f, -20, layer: GroundLayer), 20, 1, 100);
 
-        // Made before the player, so Hud sees Dash before Move starts the dash.
-        var hud = Go("power", tag: "Power");
-        hud.AddComponent<Image>();
-        hud.AddComponent<Hud>();
-
         var player = Go("player", null, 0, 0.5f, 0, "Player");
         Solid(player, 1.5f, 1, 1.5f);
         player.AddComponent<Rigidbody>().drag = 5;
         var move = player.AddComponent<Move>();
+        var hud = Go("power", tag: "Power");
+        hud.AddComponent<Image>();
+        hud.AddComponent<Hud>();
         Go("carry point", player.transform, 0, 2, 2.5f);
         var model = Go("model", player.transform);
         move.esteira = model.AddComponent<MeshRenderer>();

@@ -18,10 +18,11 @@ public class Hud : MonoBehaviour
 
     void Update()
     {
-        // Dash needs the bar above 0.98; the bar empties half a second later, matching the dash
-        // length.
-        if (Input.GetButtonDown("Dash") && !Move.inDash && GetComponent<Image>().fillAmount > 0.98f)
+        // Move dashes only with the bar above 0.98; the bar empties half a second after a dash
+        // starts, matching the dash length.
+        if (Move.particle_Dash)
         {
+            Move.particle_Dash = false;
             StartCoroutine("nop");
 
         }

@@ -14,9 +14,8 @@ public class Ia_Enemy : MonoBehaviour
     void Awake()
     {
 
-        // Collects every object tagged Roda_Enemy in the scene, so all enemies spin all enemy
-        // wheels.
-        rodas = GameObject.FindGameObjectsWithTag("Roda_Enemy");
+        // Collects this enemy's own wheels tagged Roda_Enemy.
+        rodas = System.Array.FindAll(GameObject.FindGameObjectsWithTag("Roda_Enemy"), x => x.transform.IsChildOf(transform));
 
     }
     void Start()

@@ -72,6 +72,7 @@ public class Move : MonoBehaviour
             {
                 Instantiate(dash_particle, transform.position, dash_particle.transform.rotation);
                 inDash = true;
+                particle_Dash = true;
                 dash_time = 0.5f;
             }
 
@@ -203,7 +204,7 @@ public class Move : MonoBehaviour
     void OnDrawGizmos()
     {
         Gizmos.color = Color.green;
-        Gizmos.DrawCube(feet_pos.position,new Vector3(0.5f, 1.5f, 0.5f));
+        Gizmos.DrawCube(feet_pos.position,new Vector3(1f, 3f, 1f));
 
     }
 

@@ -42,8 +42,8 @@ public class Rastro : MonoBehaviour
     void OnDrawGizmos()
     {
         Gizmos.color = Color.green;
-        // DrawCube takes full size, so the gizmo is half the size of the box actually tested.
-        Gizmos.DrawCube(check_D.position, new Vector3(0.5f, 0.5f, 0.5f));
-        Gizmos.DrawCube(check_E.position, new Vector3(0.5f, 0.5f, 0.5f));
+        // DrawCube takes full size, twice the half extents that CheckBox tests.
+        Gizmos.DrawCube(check_D.position, new Vector3(1f, 1f, 1f));
+        Gizmos.DrawCube(check_E.position, new Vector3(1f, 1f, 1f));
     }
 }

@@ -30,6 +30,10 @@ public class SteamAchievements : MonoBehaviour
 
     public void Desbloquear_Conquista(string name)
     {
+        if (!SteamManager.Initialized)
+        {
+            return;
+        }
         SteamUserStats.SetAchievement(name);
         // Uploads the change to Steam.
         SteamUserStats.StoreStats();

@@ -12,6 +12,7 @@ public class Loader : MonoBehaviour
     public Animator transitions;
     public static int controle;
     public static string name_scene; 
+    int iniciado;
 
     void Start()
     {
@@ -21,11 +22,15 @@ public class Loader : MonoBehaviour
     }
 
     /// <summary>
-    /// Update starts a new coroutine every frame while controle stays 1 or 2 until the scene
-    /// changes.
+    /// Update starts the transition's coroutine once, when controle takes a new value.
     /// </summary>
     void Update()
     {
+        if (controle == iniciado)
+        {
+            return;
+        }
+        iniciado = controle;
         if(controle == 2)
         {
             StartCoroutine(next_scene());

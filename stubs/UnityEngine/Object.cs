@@ -141,6 +141,7 @@ namespace UnityEngine
 
         public Vector3 forward => rotation * Vector3.forward;
         public Transform GetChild(int i) => children[i];
+        public bool IsChildOf(Transform p) => this == p || (parent != null && parent.IsChildOf(p));
 
         public void SetParent(Transform p)
         {
