@@ -96,9 +96,6 @@ public static class Scenes
         Solid(player, 1.5f, 1, 1.5f);
         player.AddComponent<Rigidbody>().drag = 5;
         var move = player.AddComponent<Move>();
-        var hud = Go("power", tag: "Power");
-        hud.AddComponent<Image>();
-        hud.AddComponent<Hud>();
         Go("carry point", player.transform, 0, 2, 2.5f);
         var model = Go("model", player.transform);
         move.esteira = model.AddComponent<MeshRenderer>();
@@ -112,6 +109,10 @@ public static class Scenes
         shrink.stop = 0.1f;
         Engine.Prefab(dust);
         move.dash_particle = dust;
+
+        var hud = Go("power", tag: "Power");
+        hud.AddComponent<Image>();
+        hud.AddComponent<Hud>();
 
         var box = Go("box", null, 0, 0.75f, 5, "Box");
         Solid(box, 1.5f, 1.5f, 1.5f);
