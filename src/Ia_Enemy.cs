@@ -6,7 +6,7 @@ using UnityEngine.AI;
 /// </summary>
 public class Ia_Enemy : MonoBehaviour
 {
-    NavMeshAgent argent;
+    NavMeshAgent agent;
     public Transform target;
     public Renderer esteira;
 
@@ -20,15 +20,15 @@ public class Ia_Enemy : MonoBehaviour
     }
     void Start()
     {
-        argent = GetComponent<NavMeshAgent>();
+        agent = GetComponent<NavMeshAgent>();
     }
 
     void Update()
     {
-        argent.destination = target.position;
+        agent.destination = target.position;
         // Uses the fixed step, so speed is constant per frame: 570 × 0.02 = 11.4 with the default
         // step.
-        argent.speed = 570 * Time.fixedDeltaTime;
+        agent.speed = 570 * Time.fixedDeltaTime;
         Girar_roda();
     }
 
