@@ -81,7 +81,7 @@ public class Move : MonoBehaviour
         // At the exit the player shrinks and floats up while the next scene loads.
         if (next)
         {
-            transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(0, 0, 0), 0.1f);
+            transform.localScale = Vector3.Lerp(transform.localScale, Vector3.zero, 0.1f);
             rb.AddForce(Vector3.up, ForceMode.VelocityChange);
         }
 
@@ -140,7 +140,7 @@ public class Move : MonoBehaviour
             }
             else
             {
-                transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(1, 1, 1), 0.1f);
+                transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one, 0.1f);
             }
         }
     }
@@ -160,7 +160,7 @@ public class Move : MonoBehaviour
         }
         else
         {
-            model.transform.localEulerAngles = (new Vector3(0, 0, 0));
+            model.transform.localEulerAngles = Vector3.zero;
 
         }
     }

@@ -43,7 +43,7 @@ public class Rastro : MonoBehaviour
     {
         Gizmos.color = Color.green;
         // DrawCube takes full size, twice the half extents that CheckBox tests.
-        Gizmos.DrawCube(check_D.position, new Vector3(1f, 1f, 1f));
-        Gizmos.DrawCube(check_E.position, new Vector3(1f, 1f, 1f));
+        Gizmos.DrawCube(check_D.position, Vector3.one);
+        Gizmos.DrawCube(check_E.position, Vector3.one);
     }
 }
