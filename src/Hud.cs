@@ -30,15 +30,13 @@ public class Hud : MonoBehaviour
         // Read before refilling, so noPower reflects the last frame's fill.
         noPower = GetComponent<Image>().fillAmount < 0.98f;
         GetComponent<Image>().fillAmount += Time.deltaTime * 0.22f;
-        Color cor = image.color;
-        cor = (!noPower)?Color.white:Color.gray;
-        image.color = cor;
+        image.color = (!noPower)?Color.white:Color.gray;
     }
 
     public IEnumerator nop()
     {
         yield return new WaitForSeconds(0.5f);
-        this.GetComponent<Image>().fillAmount = 0;
+        GetComponent<Image>().fillAmount = 0;
     }
 
 }

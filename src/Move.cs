@@ -173,7 +173,7 @@ public class Move : MonoBehaviour
         // Horizontal distance only, so height differences don't affect reach.
         mdis = Mathf.Sqrt(Mathf.Pow(box[indice].transform.position.x - transform.position.x, 2) + Mathf.Pow(box[indice].transform.position.z - transform.position.z, 2));
 
-        contorno.GetComponent<MeshRenderer>().enabled = (mdis < 7) ? true : false;
+        contorno.GetComponent<MeshRenderer>().enabled = mdis < 7;
 
         for (int i = 0; i < box.Length; i++)
         {
