@@ -18,8 +18,8 @@ public class Menu_Selector : MonoBehaviour
             // Icons below the saved highest level show child 0 (unlocked) and hide child 1.
             if (i < PlayerPrefs.GetInt("Max"))
             {
-                icone[i].gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                icone[i].gameObject.transform.GetChild(1).gameObject.SetActive(false);
+                icone[i].transform.GetChild(0).gameObject.SetActive(true);
+                icone[i].transform.GetChild(1).gameObject.SetActive(false);
             }
         }
     }

@@ -48,7 +48,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf { get; private set; } = true;
         internal bool Active => activeSelf && (transform.parent == null || transform.parent.gameObject.Active);
         public void SetActive(bool value) => activeSelf = value;
