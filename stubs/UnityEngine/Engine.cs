@@ -39,7 +39,7 @@ namespace UnityEngine
             components.RemoveAll(c => c.gameObject == prefab);
         }
 
-        /// <summary>One frame, one fixed step, in the order shared/unity-stand-in.md gives.</summary>
+        /// <summary>One frame, one fixed step: Awake and Start, FixedUpdate and physics, Update, coroutines, agents, then destruction and a pending scene load.</summary>
         public static void Frame()
         {
             frame++;
